@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// One board column: a header button plus point tiles, where tile i shows question i of the
+/// assigned category.
+/// </summary>
+public class CategorieSetter : MonoBehaviour
+{
+    public Michsky.UI.Heat.PanelButton butt;
+    private Categorie myCategorie;
+
+    public QuestionButton[] myButtons;
+    public void SetCategorie(Categorie newCategorie)
+    {
+        if (butt == null)
+        {
+            Debug.Log("PanelButton doesnt exist: " + name);
+        }
+        myCategorie = newCategorie;
+        butt.buttonText = newCategorie.categorieName;
+        butt.UpdateUI();
+        for (int i = 0; i < myButtons.Length; i++)
+        {
+            myButtons[i].ReEnable();
+            // "X" marks a filler category, so its tiles are disabled instead of showing the filler
+            // questions.
+            if (myCategorie.categorieName == "X")
+            {
+                myButtons[i].Disable();
+            }
+            else
+            {
+                // Needs at least as many questions as tiles, or indexing throws.
+                myButtons[i].SetButtonQuestion(myCategorie.questions[i], myCategorie.categorieName);
+            }
+        }
+    }
+}
