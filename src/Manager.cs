@@ -98,6 +98,7 @@ public class Manager : MonoBehaviour
 
     public void Reset()
     {
+        done = false;
         PreGameScreen.SetActive(true);
         QuestionsEditScreen.SetActive(false);
         QuestionViewScreen.SetActive(false);

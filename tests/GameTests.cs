@@ -119,6 +119,14 @@ public class GameTests
     }
 
     [Fact]
+    public void CtrlRMakesABoardAfterAResetFromTheDoneScreen()
+    {
+        Start("A");
+        Run("ctrl+r", "ctrl+r", "reset");
+        Assert.Contains("\nA: 100 200 300 400 500\n", Run("ctrl+r"));
+    }
+
+    [Fact]
     public void PickLocksTheTileAndShowsTheQuestion()
     {
         Start("A", "B", "C", "D", "E", "F");
