@@ -154,11 +154,17 @@ public class GameTests
     }
 
     [Fact]
-    public void ExitQuitsAndDebugLogsCalled()
+    public void ExitQuitsTheGame()
+    {
+        Start();
+        Run("exit");
+        Assert.True(scene.quit);
+    }
+
+    [Fact]
+    public void DebugLogsCalled()
     {
         Start();
         Assert.StartsWith("CALLED\n", Run("debug"));
-        Run("exit");
-        Assert.True(scene.quit);
     }
 }
