@@ -23,14 +23,13 @@ public class CategorieSetter : MonoBehaviour
         {
             myButtons[i].ReEnable();
             // "X" marks a filler category, so its tiles are disabled instead of showing the filler
-            // questions.
-            if (myCategorie.categorieName == "X")
+            // questions; so are tiles past the category's questions, as in a new unsaved category.
+            if (myCategorie.categorieName == "X" || i >= myCategorie.questions.Count)
             {
                 myButtons[i].Disable();
             }
             else
             {
-                // Needs at least as many questions as tiles, or indexing throws.
                 myButtons[i].SetButtonQuestion(myCategorie.questions[i], myCategorie.categorieName);
             }
         }

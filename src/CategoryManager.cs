@@ -93,6 +93,7 @@ public class CategoryManager : MonoBehaviour
     public void RemoveCategory(Categorie name)
     {
         man.Categories.Remove(name);
+        man.UsedCategories.Remove(name);
     }
 
     /// <summary>

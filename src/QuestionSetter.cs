@@ -42,15 +42,17 @@ public class QuestionSetter : MonoBehaviour
     {
         // Replaces the question list in place, so the category keeps its identity in the manager's
         // list.
-        currentCategorie.questions.Clear();
+        Question[] newQuestions = new Question[Manager.QuestionCount];
         for (int i = 0; i < Manager.QuestionCount; i++)
         {
             Question newQuestion = new Question();
             newQuestion.questionText = Questions[i].text;
-            // Throws on empty or non-numeric points input, after the list was already cleared.
+            // Throws on empty or non-numeric points input, before the list is touched.
             newQuestion.pointWorth = int.Parse(Points[i].text);
-            currentCategorie.questions.Add(newQuestion);
+            newQuestions[i] = newQuestion;
         }
+        currentCategorie.questions.Clear();
+        currentCategorie.questions.AddRange(newQuestions);
     }
 
     private void ResetLayout()

@@ -55,6 +55,7 @@ public class GameTests
         Assert.Equal("== Editing B ==\n1.  | 200\n2.  | 400\n3.  | 600\n4.  | 800\n5.  | 1000\n", Run("add B"));
         Assert.Equal("== Categories ==\n1. B\n2. A\n", Run("close"));
         Assert.Empty(scene.manager.Categories[1].questions);
+        Assert.Contains("\nB: () () () () ()\n", Run("board"));
     }
 
     [Fact]
@@ -77,7 +78,7 @@ public class GameTests
     public void SaveMakesTheFieldsTheQuestions()
     {
         Start();
-        Assert.EndsWith("== Categories ==\n1. A\n", Run("add A", "q 1 Who?", "p 1 50", "save", "close"));
+        Assert.EndsWith("== Categories ==\n1. A\n", Run("add A", "q 1 Who?", "p 1 50", "save", "p 2 x", "save", "close"));
         Question[] questions = scene.manager.Categories[0].questions.ToArray();
         Assert.Equal(new[] { "Who?", "", "", "", "" }, questions.Select(q => q.questionText));
         Assert.Equal(new[] { 50, 400, 600, 800, 1000 }, questions.Select(q => q.pointWorth));
