@@ -155,8 +155,8 @@ public class Manager : MonoBehaviour
         for (int i = 0; i < Count; i++)
         {
             // The integer overload excludes the upper bound, so the index is always valid.
-            int Random = (int)UnityEngine.Random.Range(0, Categories.Count);
-            tmpCategories[i] = Categories[Random];
+            int index = UnityEngine.Random.Range(0, Categories.Count);
+            tmpCategories[i] = Categories[index];
             // Removing makes each draw unique, e.g. a pool of 8 becomes 2 after one board.
             Categories.Remove(tmpCategories[i]);
             UsedCategories.Add(tmpCategories[i]);
