@@ -101,8 +101,8 @@ public class CategoryManager : MonoBehaviour
     /// </summary>
     public void ClearCategorys()
     {
-        Cate[] tmpsAdeId = FindObjectsOfType<Cate>(); 
-        foreach(var item in tmpsAdeId)
+        Cate[] rows = FindObjectsOfType<Cate>(); 
+        foreach(var item in rows)
         {
             item.Die();
         }
