@@ -10,7 +10,7 @@ public class QuestionButton : MonoBehaviour
     /// Taken from the same GameObject in Awake, so SetButtonQuestion must not run before Awake.
     /// </summary>
     private Michsky.UI.Heat.PanelButton butt;
-    private Question myQuestions;
+    private Question myQuestion;
     private string CategorieName;
 
     private void Awake()
@@ -20,8 +20,8 @@ public class QuestionButton : MonoBehaviour
 
     public void SetButtonQuestion(Question newQuestion, string CatName)
     {
-        myQuestions = newQuestion;
-        butt.buttonText = myQuestions.pointWorth.ToString();
+        myQuestion = newQuestion;
+        butt.buttonText = myQuestion.pointWorth.ToString();
         butt.UpdateUI();
         CategorieName = CatName;
     }
@@ -32,7 +32,7 @@ public class QuestionButton : MonoBehaviour
         butt.IsInteractable(false);
         butt.UpdateUI();
         Manager.instance.SwitchToViewQuesitons();
-        QuestionLooker.instance.SetQuestion(myQuestions, CategorieName);
+        QuestionLooker.instance.SetQuestion(myQuestion, CategorieName);
     }
 
     public void Disable()
